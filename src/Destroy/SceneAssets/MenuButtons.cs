@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MenuButtons : MonoBehaviour 
+{
+	// Use this for initialization
+	public void Start () 
+	{
+		
+	}
+	
+	public void Play()
+	{
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyOutScene : MonoBehaviour 
+{
+	public void OnTriggerEnter (Collider coli) 
+	{
+		if(coli.gameObject)Destroy(coli.gameObject);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour 
+{
+    public void Awake() 
+    {
+        DontDestroyOnLoad(transform.gameObject);
+    }
+}

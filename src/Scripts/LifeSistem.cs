@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class LifeSistem : MonoBehaviour 
+{
+	public GameObject Player;
+	public int life;
+	public int dif;
+	public GameObject[] heartsimgs;
+	
+	public void Start () 
+	{
+		Player=GameObject.FindGameObjectWithTag("Player");
+	}
+	
+	public void Update () 
+	{
+		if(Player==null)Player=GameObject.FindGameObjectWithTag("Player");
+		if(Player)life=Player.GetComponent<PlayerController>().life;
+		if(life!=dif)heartsimgs[life].active=false;
+		dif=life;
+	}
+}
