@@ -1,27 +1,14 @@
 using UnityEngine;
 
-public class GameOverWatcher : MonoBehaviour 
+public class GameOverMenu : MonoBehaviour 
 {
-	public GameObject gameOverMenu;
-	public GameObject player;
-
-	// Use this for initialization
-	public void Start () 
+	public void menu(int level)
 	{
-		player=GameObject.FindGameObjectWithTag("Player");
-		gameOverMenu.active=false;
+		Application.LoadLevel(level);
 	}
 	
-	public void FixedUpdate () 
+	public void refresh(int level)
 	{
-		if(player==null)player=GameObject.FindGameObjectWithTag("Player");
-		if(player)gameOverMenu.active=false;
-		if(player==null)GameOver();
-	}
-	
-	public void GameOver()
-	{
-		Time.timeScale=0;
-		gameOverMenu.active=true;
+		Application.LoadLevel(level);
 	}
 }
