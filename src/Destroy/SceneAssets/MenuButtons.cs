@@ -10,6 +10,7 @@ public class MenuButtons : MonoBehaviour
 	
 	public void Play()
 	{
+		GameObject.FindWithTag("MainCamera").GetComponent<GameController>().callativar();
 	}
 	
 }
