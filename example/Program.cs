@@ -26,13 +26,14 @@ public static class Program
 		{
 			var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) continue;
+			var gc = camera.GetComponent<GameController>();
 			switch (w[0])
 			{
-				case "play": GameObject.FindWithTag("MainCamera").GetComponent<GameController>().MenuBotoes.GetComponent<MenuButtons>().Play(); break;
-				case "pause": camera.GetComponent<GameController>().PauseMenu.GetComponent<PauseControl>().Pause(); break;
-				case "back": camera.GetComponent<GameController>().PauseMenu.GetComponent<PauseControl>().back(); break;
+				case "play": gc.MenuBotoes.GetComponent<MenuButtons>().Play(); break;
+				case "pause": gc.PauseMenu.GetComponent<PauseControl>().Pause(); break;
+				case "back": gc.PauseMenu.GetComponent<PauseControl>().back(); break;
 				case "replay": gameOverMenu.GetComponent<GameOverMenu>().refresh(4); break;
-				case "quit": camera.GetComponent<GameController>().MenuBotoes.GetComponent<Social>().Quit(); break;
+				case "quit": gc.MenuBotoes.GetComponent<Social>().Quit(); break;
 				case "wait": break;
 				default:
 					if (!buttons.ContainsKey(w[0])) { Console.WriteLine("commands, each with a count of frames: play left right fire weapon wait pause back replay quit"); continue; }

@@ -416,18 +416,15 @@ public class GameTests
 		Assert.Null(Application.level);
 		Engine.Step(10);
 		Assert.Equal("2", Application.level);
-		var ad = Add<DontDestroy>().gameObject;
-		ad.name = "GoogleMobileAdsPuglin";
-		Add<loadtogame>();
-		Engine.Step(55);
-		Assert.Equal("3", Application.level);
-		Assert.False(ad);
-		var intersti = Add<DontDestroy>().gameObject;
-		intersti.name = "Intersti";
-		Add<LoadTowaveScene>();
-		Engine.Step(55);
-		Assert.Equal("b 2", Application.level);
-		Assert.False(intersti);
+		foreach (var (name, loader, level) in new (string, System.Action, string)[] { ("GoogleMobileAdsPuglin", () => Add<loadtogame>(), "3"), ("Intersti", () => Add<LoadTowaveScene>(), "b 2") })
+		{
+			var ad = Add<DontDestroy>().gameObject;
+			ad.name = name;
+			loader();
+			Engine.Step(55);
+			Assert.Equal(level, Application.level);
+			Assert.False(ad);
+		}
 	}
 
 	[Fact]
