@@ -133,27 +133,27 @@ namespace UnityEngine
 		internal Vector3 localPosition;
 		internal Quaternion localRotation = Quaternion.identity;
 		internal List<Transform> children = new List<Transform>();
-		Transform up_;
+		Transform above;
 
 		public Vector3 position
 		{
-			get => up_ == null ? localPosition : up_.position + up_.rotation * localPosition;
-			set => localPosition = up_ == null ? value : Quaternion.Inverse(up_.rotation) * (value - up_.position);
+			get => above == null ? localPosition : above.position + above.rotation * localPosition;
+			set => localPosition = above == null ? value : Quaternion.Inverse(above.rotation) * (value - above.position);
 		}
 		public Quaternion rotation
 		{
-			get => up_ == null ? localRotation : up_.rotation * localRotation;
-			set => localRotation = up_ == null ? value : Quaternion.Inverse(up_.rotation) * value;
+			get => above == null ? localRotation : above.rotation * localRotation;
+			set => localRotation = above == null ? value : Quaternion.Inverse(above.rotation) * value;
 		}
 		public Transform parent
 		{
-			get => up_;
+			get => above;
 			set { var p = position; var r = rotation; Attach(value); position = p; rotation = r; }
 		}
 		internal void Attach(Transform p)
 		{
-			up_?.children.Remove(this);
-			up_ = p;
+			above?.children.Remove(this);
+			above = p;
 			p?.children.Add(this);
 		}
 
