@@ -391,7 +391,7 @@ public class GameTests
 		Assert.Equal(2, Count("Bullet"));
 		Engine.Step(20);
 		Assert.Equal(5, Count("Bullet"));
-		Assert.Contains(GameObject.FindGameObjectsWithTag("Bullet"), b => b.transform.position == new Vector3(2, 0, 0));
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Bullet").Count(b => b.transform.position == new Vector3(1, 0, 0)));
 	}
 
 	[Fact]
