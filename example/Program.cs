@@ -201,11 +201,12 @@ public static class Program
 			return Engine.Prefab(item);
 		}).ToArray();
 		spawner = gc.spawnObj = Obj("Spawner", 0, 0, 30);
+		var spawned = new[] { Engine.Prefab(enemy), Engine.Prefab(box) };
 		foreach (var x in new[] { -2f, 0, 2 })
 		{
 			var lane = Obj("Lane", x, 0, 30, spawner).AddComponent<RandomSpawner>();
 			lane.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1));
-			(lane.obj, lane.min, lane.max) = (new[] { Engine.Prefab(enemy), Engine.Prefab(box) }, 2, 4);
+			(lane.obj, lane.min, lane.max) = (spawned, 2, 4);
 		}
 		var outScene = Obj("DestroyOutScene", 0, 0, -10);
 		outScene.AddComponent<DestroyOutScene>();
