@@ -168,7 +168,7 @@ public static class Program
 		weaponTimer = Obj("WeaponTimer", 0, 0, 0).AddComponent<Text>();
 		weaponTimer.enabled = false;
 		var life = Obj("Hearts", 0, 0, 0).AddComponent<LifeSistem>();
-		hearts = life.heartsimgs = Enumerable.Range(0, 4).Select(i => Obj("Heart" + i, i, 0, 0, life.gameObject)).ToArray();
+		hearts = life.heartsimgs = Enumerable.Range(0, 3).Select(i => Obj("Heart" + i, i, 0, 0, life.gameObject)).ToArray();
 		gameOverMenu = Obj("GameOverMenu", 0, 0, 0);
 		gameOverMenu.AddComponent<GameOverMenu>();
 		Obj("GameOver", 0, 0, 0).AddComponent<GameOverWatcher>().gameOverMenu = gameOverMenu;

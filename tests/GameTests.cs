@@ -245,8 +245,9 @@ public class GameTests
 		Engine.Step();
 		Assert.False(Program.hearts[2].active);
 		Assert.Equal(2, Program.hearts.Count(h => h.active));
-		pc.life = 0;
+		pc.life = -1;
 		Engine.Step();
+		Assert.Equal(0, Program.hearts.Count(h => h.active));
 		Assert.False(Program.runner);
 	}
 

@@ -16,7 +16,7 @@ public class LifeSistem : MonoBehaviour
 	{
 		if(Player==null)Player=GameObject.FindGameObjectWithTag("Player");
 		if(Player)life=Player.GetComponent<PlayerController>().life;
-		if(life!=dif)heartsimgs[life].active=false;
+		for(int i=life;i<dif;i++)if(i>=0&&i<heartsimgs.Length)heartsimgs[i].active=false;
 		dif=life;
 	}
 }
