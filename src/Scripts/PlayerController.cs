@@ -48,7 +48,6 @@ public class PlayerController : MonoBehaviour
 	// Update is called once per frame
 	public void Update () 
 	{
-		bool thrue=true;
 		if(life<=0)Destroy(this.gameObject);
 		float h = 0f;
 		if (CrossPlatformInputManager.GetButton("Left")) { h = -1; }
@@ -103,13 +102,13 @@ public class PlayerController : MonoBehaviour
 		if(CrossPlatformInputManager.GetButtonDown("ChangeWeapon"))ChangeWeapon();
 		
 		if(ArmaEmUso>4){ArmaEmUso=0;}
-		if(CrossPlatformInputManager.GetButtonDown("Jump")==thrue && podeatirar==thrue)
+		if(CrossPlatformInputManager.GetButtonDown("Jump") && podeatirar)
 		{
 			Debug.Log("Um Botao foi Apertado");
 			StartCoroutine(Shoot());
 		}
 		anim.Blend("MiniGunShotAnim_000");
-		if(CrossPlatformInputManager.GetButton("Jump")==thrue && podeatirar==thrue)
+		if(CrossPlatformInputManager.GetButton("Jump") && podeatirar)
 		{
 			Debug.Log("Um Botao esta sendo Precionado");
 			StartCoroutine(Shoot());
