@@ -111,7 +111,7 @@ public class Disparar : MonoBehaviour
         podedisparar = false;
 
         disparar = dispararcooldown;
-        GameObject tiro = Instantiate(Bullets[ArmaEmUso], targets[ArmaEmUso].transform.position, targets[ArmaEmUso].transform.rotation);
+        Instantiate(Bullets[ArmaEmUso], targets[ArmaEmUso].transform.position, targets[ArmaEmUso].transform.rotation);
 
         gameObject.GetComponent<Rigidbody>().velocity = transform.forward * 30;
 
@@ -153,7 +153,7 @@ public class Disparar : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
 
-        GameObject tiro = Instantiate(Bullets[ArmaEmUso], targets[ArmaEmUso].transform.position, targets[ArmaEmUso].transform.rotation);
+        Instantiate(Bullets[ArmaEmUso], targets[ArmaEmUso].transform.position, targets[ArmaEmUso].transform.rotation);
 
     }
 
@@ -164,8 +164,7 @@ public class Disparar : MonoBehaviour
 
         ArmaEmUso++;
         if (ArmaEmUso > 3) ArmaEmUso = 0;
-        GameObject arma = Instantiate(armas[ArmaEmUso],transform.position, transform.rotation);
-        armaEquipada = arma;
+        armaEquipada = Instantiate(armas[ArmaEmUso],transform.position, transform.rotation);
 
 
 

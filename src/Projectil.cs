@@ -24,7 +24,7 @@ public class Projectil : MonoBehaviour
     {
         if (collision != null)
         {
-            GameObject effect = Instantiate(CollisionEffect, transform.position, transform.rotation);
+            Instantiate(CollisionEffect, transform.position, transform.rotation);
             Destroy(this.gameObject);
         }
     }

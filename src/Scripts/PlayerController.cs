@@ -28,8 +28,7 @@ public class PlayerController : MonoBehaviour
 	public IEnumerator Start () 
 	{
 		anim=gameObject.GetComponent<Animation>();
-		GameObject arma=Instantiate(armas[ArmaEmUso],transform.position,transform.rotation);
-		armaEquipada=arma;
+		armaEquipada=Instantiate(armas[ArmaEmUso],transform.position,transform.rotation);
 		Time.timeScale=1;
 		WeaponTimer=GameObject.Find("WeaponTimer").GetComponent<Text>();
 		Target[0]=transform.Find("Targets/TargetPistol");
@@ -147,7 +146,6 @@ public class PlayerController : MonoBehaviour
 		if(armaEquipada)Destroy(armaEquipada);
 		ArmaEmUso++;
 		if(ArmaEmUso>4){ArmaEmUso=0;}
-		GameObject arma=Instantiate(armas[ArmaEmUso],transform.position,transform.rotation);
-		armaEquipada=arma;
+		armaEquipada=Instantiate(armas[ArmaEmUso],transform.position,transform.rotation);
 	}
 }
