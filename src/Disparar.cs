@@ -47,7 +47,7 @@ public class Disparar : MonoBehaviour
 		if (translateX != 0)
         {
             anim.CrossFade("RunAnim");
-            gameObject.GetComponent<Rigidbody>().velocity = new Vector3(((translateX * speed)), GetComponent<Rigidbody>().velocity.y, translateZ * speed);
+            gameObject.GetComponent<Rigidbody>().velocity = new Vector3((translateX * speed), GetComponent<Rigidbody>().velocity.y, translateZ * speed);
 			transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity);
 
         }
@@ -117,7 +117,7 @@ public class Disparar : MonoBehaviour
 
         yield return new WaitForSeconds(0.1f);
 
-        gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+        gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
 
     }
 
