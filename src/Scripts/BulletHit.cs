@@ -9,8 +9,7 @@ public class BulletHit : MonoBehaviour
 	public void OnCollisionEnter (Collision colis) 
 	{
 		
-		ContactPoint contacto=colis.contacts[0];
-		Vector3 pos=contacto.point;
+		Vector3 pos=colis.contacts[0].point;
 		if (colis.gameObject.tag == "Objetos") 
 		{
 			colis.gameObject.GetComponent<ObjectsLife>().life-=Dano;
