@@ -15,7 +15,7 @@ public class movePlayer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (transform.position.z == loc2.position.z) gameObject.GetComponent<movePlayer>().enabled = false;
+        if (transform.position.z == loc2.position.z) enabled = false;
         if (transform.position.z < loc2.position.z)
         {
             transform.position = Vector3.MoveTowards(transform.position, loc2.position, speed);

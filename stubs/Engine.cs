@@ -84,7 +84,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		internal bool Live => active && !destroyed && (transform.parent == null || transform.parent.gameObject.Live);
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

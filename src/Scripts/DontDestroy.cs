@@ -4,6 +4,6 @@ public class DontDestroy : MonoBehaviour
 {
     public void Awake() 
     {
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 }

@@ -10,7 +10,7 @@ public class LoadTowaveScene : MonoBehaviour
 		Time.timeScale=1;
 		intersti=GameObject.Find("Intersti");
 		yield return new WaitForSeconds (1);
-		if(intersti)Destroy(intersti.gameObject);
+		if(intersti)Destroy(intersti);
 		Debug.Log ("Destroy ad");
 		Application.LoadLevel("b 2");
 	}

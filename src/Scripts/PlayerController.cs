@@ -57,7 +57,7 @@ public class PlayerController : MonoBehaviour
 		//---*---Weapon*---*-//
 		if(weaponactive==true)
 		{
-			WeaponTimer.GetComponent<Text>().enabled=true;
+			WeaponTimer.enabled=true;
 			WeaponTimer.text=weaponT.ToString("0");
 			weaponT-=Time.deltaTime;
 		}
@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour
 		{
 			weaponT=0;
 		}
-		if(weaponactive==false)WeaponTimer.GetComponent<Text>().enabled=false;
+		if(weaponactive==false)WeaponTimer.enabled=false;
 		//animations
 		if(ArmaEmUso==0)
 		{
