@@ -6,7 +6,7 @@ public class Social : MonoBehaviour
 {
     public bool paused;
 
-    void Awake() { Screen.sleepTimeout = -1; }
+    void Awake() { Screen.sleepTimeout = SleepTimeout.NeverSleep; }
 
     public void Quit() { Application.Quit(); }
     public void youT() { Application.OpenURL("https://www.youtube.com/user/ExampleStudioVideos/videos"); }
