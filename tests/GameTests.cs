@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a clean engine; the runner's jobs run in the example's scene.
+// Each test starts from a clean engine; the runner plays in the example's scene.
 public class GameTests
 {
 	public GameTests() { Engine.Reset(); }
