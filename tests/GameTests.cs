@@ -372,7 +372,7 @@ public class GameTests
 		social.Twit();
 		social.PlayS();
 		social.Quit();
-		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Assert.Equal(-1, Screen.sleepTimeout);
 		Assert.True(Application.quit);
 		foreach (var site in new[] { "youtube.com", "facebook.com", "twitter.com", "play.google.com" }) Assert.Contains(site, output.ToString());
 	}
